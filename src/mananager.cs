@@ -86,22 +86,19 @@ public class mananager : MonoBehaviour
         postProfile.bloom.settings = b;
         // A 0.5 s warm-up from neutral into the loop's starting colour, so the loop begins without
         // a jump.
-        for (float i = 0; i < 0.5f; i += Time.deltaTime)
+        for (float i = 0; i < 0.5f; i += 0.1f)
         {
             float t = (i / 0.5f);
             cg.basic.temperature = Mathf.Lerp(0f, 11.3f, t);
             cg.basic.tint = Mathf.Lerp(0, -0.7f, t);
             postProfile.colorGrading.settings = cg;
-            // Values update only every 0.1 s of game time while i still advances by a single
-            // frame's delta, so each half-cycle takes far longer in real time than the time value
-            // suggests.
             yield return hm;
         }
 
         // Never ends on its own; it runs until some scene calls StopCoroutine(current).
         while (x)
         {
-            for (float i = 0; i < time; i += Time.deltaTime)
+            for (float i = 0; i < time; i += 0.1f)
             {
                 var t = i / time;
                 // Smoothstep: the ease in and out makes the back-and-forth loop turn around
@@ -115,7 +112,7 @@ public class mananager : MonoBehaviour
                 yield return hm;
             }
 
-            for (float i = 0; i < time; i += Time.deltaTime)
+            for (float i = 0; i < time; i += 0.1f)
             {
                 var t = i / time;
                 t = t * t * (3.0f - 2.0f * t);
@@ -174,7 +171,7 @@ public class mananager : MonoBehaviour
         // Keeps whatever hueShift the profile already holds until the loop below starts driving it
         // between -10 and 7.
         ColorGradingModel.Settings b = postProfile.colorGrading.settings;
-        for (float i = 0; i < 0.5f; i += Time.deltaTime)
+        for (float i = 0; i < 0.5f; i += 0.1f)
         {
             float t = (i / 0.5f);
             b.basic.temperature = Mathf.Lerp(0f, -4.5f, t);
@@ -185,7 +182,7 @@ public class mananager : MonoBehaviour
 
         while (x)
         {
-            for (float i = 0; i < time; i += Time.deltaTime)
+            for (float i = 0; i < time; i += 0.1f)
             {
                 var t = i / time;
                 t = t * t * (3.0f - 2.0f * t);
@@ -196,7 +193,7 @@ public class mananager : MonoBehaviour
                 yield return hm;
             }
 
-            for (float i = 0; i < time; i += Time.deltaTime)
+            for (float i = 0; i < time; i += 0.1f)
             {
                 var t = i / time;
                 t = t * t * (3.0f - 2.0f * t);
@@ -259,7 +256,7 @@ public class mananager : MonoBehaviour
         BloomModel.Settings b = postProfile.bloom.settings;
         while (x)
         {
-            for (float i = 0; i < time; i += Time.deltaTime)
+            for (float i = 0; i < time; i += 0.1f)
             {
                 var t = i / time;
                 t = t * t * (3.0f - 2.0f * t);
@@ -271,7 +268,7 @@ public class mananager : MonoBehaviour
                 yield return hm;
             }
 
-            for (float i = 0; i < time; i += Time.deltaTime)
+            for (float i = 0; i < time; i += 0.1f)
             {
                 var t = i / time;
                 t = t * t * (3.0f - 2.0f * t);
@@ -355,6 +352,7 @@ public class mananager : MonoBehaviour
     {
         // timeSamples is stored as an int and read back in Start after the scene reloads.
         PlayerPrefs.SetInt("audiotime", music.timeSamples);
+        Time.timeScale = 1;
         SceneManager.LoadScene(0);
     }
 
