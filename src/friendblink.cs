@@ -86,7 +86,8 @@ public class friendblink : MonoBehaviour
     }
 
     /// <summary>
-    /// Waits 0.4s, shows two frames for 0.4s and 0.2s, then the target: 1s in all. Calls are never
+    /// Waits 0.4s, shows two frames for 0.4s and 0.2s, then the target: 1s in all. A pose with no
+    /// blink frames, such as Fhold, goes straight to the target after the wait. Calls are never
     /// cancelled, so overlapping ones interleave.
     /// </summary>
     public IEnumerator blinking2(Sprite current)
@@ -129,6 +130,7 @@ public class friendblink : MonoBehaviour
                 Person.sprite = current;
                 break;
             default:
+                Person.sprite = current;
                 break;
         }
     }

@@ -120,6 +120,8 @@ public class RuleTests
         Sees(0.2f, "Fhappy");
         f.Hold();
         Sees(0, "Fhold");
+        f.Concern();
+        Sees(0.45f, "Fconcern");
     }
 
     [Fact]
