@@ -283,9 +283,9 @@ public class mananager : MonoBehaviour
     }
 
     public void Starting()
-    {StartCoroutine(Startss());}
+    {StartCoroutine(startStory());}
 
-    IEnumerator Startss()
+    IEnumerator startStory()
     {
         yield return new WaitForSeconds(0.6f);
         // Stops the menu glitch loop; analog and digital are then disabled because that loop kept
@@ -991,11 +991,11 @@ public class mananager : MonoBehaviour
         }
         else
         {
-            StartCoroutine(sdsss());
+            StartCoroutine(leftAfterBreakfast());
         }
     }
 
-    IEnumerator sdsss()
+    IEnumerator leftAfterBreakfast()
     {
         var shed = her == "her" ? "She'd" : "He'd";
         var she = her == "her" ? "She" : "He";
@@ -1705,14 +1705,14 @@ public class mananager : MonoBehaviour
     {
         t.SetActive(false);
         s.SetActive(false);
-        StartCoroutine(wow());
+        StartCoroutine(ending1());
     }
 
-    IEnumerator wow()
+    IEnumerator ending1()
     {
         yield return new WaitForSeconds(1f);
         drown.TransitionTo(1f);
-        StartCoroutine(vignetteeee());
+        StartCoroutine(vignetteVfx());
         City.gameObject.SetActive(true);
         var she = her == "her" ? "she" : "he";
         t.NewINput(new Queue<string>(new[]
@@ -1738,7 +1738,7 @@ public class mananager : MonoBehaviour
     {
         s.SetActive(false);
         fadeup.TransitionTo(1f);
-        StartCoroutine(hm());
+        StartCoroutine(afterThatMorning());
     }
 
         /// <summary>
@@ -1773,7 +1773,7 @@ public class mananager : MonoBehaviour
         postProfile.bloom.enabled = false;
     }
 
-    IEnumerator hm()
+    IEnumerator afterThatMorning()
     {
         t.SetActive(false);
         StopCoroutine(current);
@@ -2250,7 +2250,7 @@ public class mananager : MonoBehaviour
         Friend.color = new Color(1, 1, 1, 0f);
         sfx.PlayOneShot(tofriend);
         Friend.gameObject.SetActive(true);
-        StartCoroutine(vignetteeee());
+        StartCoroutine(vignetteVfx());
         fadeup.TransitionTo(0.5f);
         friendblink.Hold();
         LeanTween.value(0f, 1f, 1f)
@@ -2277,10 +2277,10 @@ public class mananager : MonoBehaviour
 void ID77() // What a mess.
     {
         t.SetActive(false);
-        StartCoroutine(oho());
+        StartCoroutine(whatAMess());
     }
 
-    IEnumerator oho()
+    IEnumerator whatAMess()
     {
         var shell = her == "her" ? "she'll" : "he'll";
         var she = her == "her" ? "she" : "he";
@@ -2346,10 +2346,10 @@ void ID77() // What a mess.
 
    void ID80()
    {
-       StartCoroutine(edsf());
+       StartCoroutine(id801());
    }
 
-   IEnumerator edsf()
+   IEnumerator id801()
    {
        if (t.ChoiceChosen == 1)
        {
@@ -2425,7 +2425,7 @@ void ID77() // What a mess.
 
     IEnumerator ending3()
     {
-        StartCoroutine(vignetteeee());
+        StartCoroutine(vignetteVfx());
         IncreaseGlitch();
         postProfile.grain.enabled = true;
         friendblink.Happy();
@@ -2468,7 +2468,7 @@ void ID77() // What a mess.
         id = scenes.Count - 1;
     }
 
-    public IEnumerator vignetteeee()
+    public IEnumerator vignetteVfx()
     {
         // Stopping current here halts whichever background loop is running, so it no longer writes
         // to the profile while the vignette is on screen.
