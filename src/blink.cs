@@ -39,7 +39,7 @@ public class blink : MonoBehaviour
     /// Set by switchimage; a running blink checks it after each wait and stops without restoring
     /// its saved sprite, so the new expression stays.
     /// </summary>
-    private bool f = false;
+    private bool switched = false;
 
     public void Gempty2switch()
     {
@@ -56,7 +56,7 @@ public class blink : MonoBehaviour
 
     public void switchimage(Expression e)
     {
-        f = true;
+        switched = true;
 
         switch (e)
         {
@@ -112,9 +112,9 @@ public class blink : MonoBehaviour
     public IEnumerator blinking()
     {
         // Drops a flag left from an earlier switch so it cannot cancel this blink.
-        if (f)
+        if (switched)
         {
-            f = false;
+            switched = false;
         }
 
         Sprite current = Person.sprite;
@@ -131,9 +131,9 @@ public class blink : MonoBehaviour
 
                 yield return new WaitForSeconds(0.1f);
 
-                if (f)
+                if (switched)
                 {
-                    f = false;
+                    switched = false;
                     yield break;
                 }
 
@@ -141,9 +141,9 @@ public class blink : MonoBehaviour
 
                 yield return new WaitForSeconds(0.3f);
 
-                if (f)
+                if (switched)
                 {
-                    f = false;
+                    switched = false;
                     yield break;
                 }
 
@@ -157,9 +157,9 @@ public class blink : MonoBehaviour
 
                 yield return new WaitForSeconds(0.2f);
 
-                if (f)
+                if (switched)
                 {
-                    f = false;
+                    switched = false;
                     yield break;
                 }
 
@@ -175,9 +175,9 @@ public class blink : MonoBehaviour
 
                 yield return new WaitForSeconds(0.2f);
 
-                if (f)
+                if (switched)
                 {
-                    f = false;
+                    switched = false;
                     yield break;
                 }
 
@@ -185,9 +185,9 @@ public class blink : MonoBehaviour
 
                 yield return new WaitForSeconds(0.4f);
 
-                if (f)
+                if (switched)
                 {
-                    f = false;
+                    switched = false;
                     yield break;
                 }
 
@@ -201,9 +201,9 @@ public class blink : MonoBehaviour
 
                 yield return new WaitForSeconds(0.2f);
 
-                if (f)
+                if (switched)
                 {
-                    f = false;
+                    switched = false;
                     yield break;
                 }
 
@@ -211,9 +211,9 @@ public class blink : MonoBehaviour
 
                 yield return new WaitForSeconds(0.4f);
 
-                if (f)
+                if (switched)
                 {
-                    f = false;
+                    switched = false;
                     yield break;
                 }
 

@@ -71,7 +71,7 @@ public class mananager : MonoBehaviour
     #region mini vfx functions
     IEnumerator cityVFx()
     {
-        WaitForSeconds hm = new WaitForSeconds(0.1f);
+        WaitForSeconds wait = new WaitForSeconds(0.1f);
         postProfile.bloom.enabled = true;
         postProfile.colorGrading.enabled = true;
         bool x = true;
@@ -92,7 +92,7 @@ public class mananager : MonoBehaviour
             cg.basic.temperature = Mathf.Lerp(0f, 11.3f, t);
             cg.basic.tint = Mathf.Lerp(0, -0.7f, t);
             postProfile.colorGrading.settings = cg;
-            yield return hm;
+            yield return wait;
         }
 
         // Never ends on its own; it runs until some scene calls StopCoroutine(current).
@@ -109,7 +109,7 @@ public class mananager : MonoBehaviour
                 cg.basic.tint = Mathf.Lerp(-0.7f, 7, t);
                 postProfile.bloom.settings = b;
                 postProfile.colorGrading.settings = cg;
-                yield return hm;
+                yield return wait;
             }
 
             for (float i = 0; i < time; i += 0.1f)
@@ -121,7 +121,7 @@ public class mananager : MonoBehaviour
                 cg.basic.tint = Mathf.Lerp(7, -0.7f, t);
                 postProfile.bloom.settings = b;
                 postProfile.colorGrading.settings = cg;
-                yield return hm;
+                yield return wait;
             }
         }
     }
@@ -162,7 +162,7 @@ public class mananager : MonoBehaviour
 
     IEnumerator FriendVfx()
     {
-        WaitForSeconds hm = new WaitForSeconds(0.1f);
+        WaitForSeconds wait = new WaitForSeconds(0.1f);
         postProfile.bloom.enabled = false;
         postProfile.colorGrading.enabled = true;
         bool x = true;
@@ -170,14 +170,14 @@ public class mananager : MonoBehaviour
         yield return null;
         // Keeps whatever hueShift the profile already holds until the loop below starts driving it
         // between -10 and 7.
-        ColorGradingModel.Settings b = postProfile.colorGrading.settings;
+        ColorGradingModel.Settings cg = postProfile.colorGrading.settings;
         for (float i = 0; i < 0.5f; i += 0.1f)
         {
             float t = (i / 0.5f);
-            b.basic.temperature = Mathf.Lerp(0f, -4.5f, t);
-            b.basic.tint = Mathf.Lerp(0, 9.2f, t);
-            postProfile.colorGrading.settings = b;
-            yield return hm;
+            cg.basic.temperature = Mathf.Lerp(0f, -4.5f, t);
+            cg.basic.tint = Mathf.Lerp(0, 9.2f, t);
+            postProfile.colorGrading.settings = cg;
+            yield return wait;
         }
 
         while (x)
@@ -186,22 +186,22 @@ public class mananager : MonoBehaviour
             {
                 var t = i / time;
                 t = t * t * (3.0f - 2.0f * t);
-                b.basic.temperature = Mathf.Lerp(-4.5f, 6.3f, t);
-                b.basic.tint = Mathf.Lerp(9.2f, -4.3f, t);
-                b.basic.hueShift = Mathf.Lerp(-10, 7f, t);
-                postProfile.colorGrading.settings = b;
-                yield return hm;
+                cg.basic.temperature = Mathf.Lerp(-4.5f, 6.3f, t);
+                cg.basic.tint = Mathf.Lerp(9.2f, -4.3f, t);
+                cg.basic.hueShift = Mathf.Lerp(-10, 7f, t);
+                postProfile.colorGrading.settings = cg;
+                yield return wait;
             }
 
             for (float i = 0; i < time; i += 0.1f)
             {
                 var t = i / time;
                 t = t * t * (3.0f - 2.0f * t);
-                b.basic.temperature = Mathf.Lerp(6.3f, -4.5f, t);
-                b.basic.tint = Mathf.Lerp(-4.3f, 9.2f, t);
-                b.basic.hueShift = Mathf.Lerp(7f, -10f, t);
-                postProfile.colorGrading.settings = b;
-                yield return hm;
+                cg.basic.temperature = Mathf.Lerp(6.3f, -4.5f, t);
+                cg.basic.tint = Mathf.Lerp(-4.3f, 9.2f, t);
+                cg.basic.hueShift = Mathf.Lerp(7f, -10f, t);
+                postProfile.colorGrading.settings = cg;
+                yield return wait;
             }
         }
     }
@@ -247,7 +247,7 @@ public class mananager : MonoBehaviour
 
     IEnumerator MainMenuVfx()
     {
-        WaitForSeconds hm = new WaitForSeconds(0.1f);
+        WaitForSeconds wait = new WaitForSeconds(0.1f);
         postProfile.bloom.enabled = true;
         postProfile.colorGrading.enabled = false;
         bool x = true;
@@ -265,7 +265,7 @@ public class mananager : MonoBehaviour
                 digital.intensity = Mathf.Lerp(0, 0.01f, t);
                 b.bloom.intensity = Mathf.Lerp(0, 1f, t);
                 postProfile.bloom.settings = b;
-                yield return hm;
+                yield return wait;
             }
 
             for (float i = 0; i < time; i += 0.1f)
@@ -277,7 +277,7 @@ public class mananager : MonoBehaviour
                 digital.intensity = Mathf.Lerp(0.01f, 0, t);
                 b.bloom.intensity = Mathf.Lerp(1f, 0f, t);
                 postProfile.bloom.settings = b;
-                yield return hm;
+                yield return wait;
             }
         }
     }
@@ -500,8 +500,8 @@ public class mananager : MonoBehaviour
 
     public void ID1()
     {
-        string[] bs = {"I moved to a new place recently,", "And found someone."};
-        t.NewINput(new Queue<string>(bs));
+        string[] lines = {"I moved to a new place recently,", "And found someone."};
+        t.NewINput(new Queue<string>(lines));
         t.SetActive(true);
         id += 1;
     }
@@ -515,12 +515,12 @@ public class mananager : MonoBehaviour
         
         Person.color = new Color(1, 1, 1, 0f);
         Person.gameObject.SetActive(true);
-        string b = her == "her" ? "She'd" : "He'd";
-        string[] bs = {
-            "I woke up next to " + her + " again.", b + " told me,", "Hey, this is a one-time thing,", "I have this and that,",
+        string shed = her == "her" ? "She'd" : "He'd";
+        string[] lines = {
+            "I woke up next to " + her + " again.", shed + " told me,", "Hey, this is a one-time thing,", "I have this and that,",
             "and I said yeah, of course, me too -", "Yet here we are."
         };
-        t.NewINput(new Queue<string>(bs));
+        t.NewINput(new Queue<string>(lines));
         LeanTween.alpha(Person.rectTransform, 1, 1f).setEaseInOutCubic()
             .setOnComplete(delegate
             {
@@ -716,13 +716,13 @@ public class mananager : MonoBehaviour
 
      IEnumerator id101()
     {
-        var hm = new WaitForSeconds(0.6f);
+        var wait = new WaitForSeconds(0.6f);
         analog.enabled = false;
         digital.enabled = false;
         s.SetActive(false);
-        yield return hm;
+        yield return wait;
         sfx.PlayOneShot(alarm);
-        yield return hm;
+        yield return wait;
         blinkk.switchimage(Expression.oh);
         if (t.ChoiceChosen == 1)
         {
@@ -738,7 +738,7 @@ public class mananager : MonoBehaviour
         }
 
         s.SetActive(true);
-        yield return hm;
+        yield return wait;
         StartCoroutine(blinkk.blinking());
         // Cleared after its use, so the alarm clip is null from here on.
         alarm = null;
@@ -1049,10 +1049,10 @@ public class mananager : MonoBehaviour
         if (t.ChoiceChosen == 1 || t.ChoiceChosen == 2)
         {
             //I give in; End of this day
-            var b = her == "her" ? "She" : "He";
+            var she = her == "her" ? "She" : "He";
             t.NewINput(new Queue<string>(new[]
             {
-                b + " was charming.",
+                she + " was charming.",
                 "I never could refuse."
             }));
             t.SetActive(true);
@@ -1983,10 +1983,10 @@ public class mananager : MonoBehaviour
     void ID59()
     {
         s.OtherPerson();
-        var a = her == "her" ? "girl" : "guy";
+        var girl = her == "her" ? "girl" : "guy";
         s.NewINput(new Queue<string>(new[]
         {
-            "Yeah, woops;", "I've just been busy with this " + a + ".",
+            "Yeah, woops;", "I've just been busy with this " + girl + ".",
         }));
         s.ContinueInput();
         id += 1;
@@ -2476,14 +2476,14 @@ void ID77() // What a mess.
         postProfile.vignette.enabled = true;
         var time = 1f;
         yield return null;
-        VignetteModel.Settings b = postProfile.vignette.settings;
+        VignetteModel.Settings vignette = postProfile.vignette.settings;
         for (float i = 0; i < time; i += Time.deltaTime)
         {
             float t = i / time;
             t = t * t * (3.0f - 2.0f * t);
             // Eases the vignette from 0 to 0.46 over one second and leaves it at that value.
-            b.intensity = Mathf.Lerp(0, 0.46f, t);
-            postProfile.vignette.settings = b;
+            vignette.intensity = Mathf.Lerp(0, 0.46f, t);
+            postProfile.vignette.settings = vignette;
             yield return null;
         }
     }

@@ -83,13 +83,13 @@ public abstract class textbox : MonoBehaviour
         DontDoAnything = true;
         Speaker();
         text.text = string.Empty;
-        WaitForSeconds hm = new WaitForSeconds(0.02f);
+        WaitForSeconds wait = new WaitForSeconds(0.02f);
         yield return null;
         LeanTween.value(0, 1, 0.2f).setEaseInCubic().setOnUpdate((float val) => { text.faceColor = new Color(colour.r, colour.g, colour.b, val); });
         for (int i = 1; i <= what.Length; i++)
         {
             text.text = what.Substring(0, i);
-            yield return hm;
+            yield return wait;
         }
         DontDoAnything = false;
     }

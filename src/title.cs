@@ -24,7 +24,7 @@ public class title : MonoBehaviour
     bool DontDoAnything;
     public AudioClip herhimsfx;
     public AudioClip continuefx;
-    bool b;
+    bool chosen;
 
     private void Awake()
     {
@@ -99,9 +99,9 @@ public class title : MonoBehaviour
     public void Her()
     {
         // Guards against a second choice during the 1.2 s fade.
-        if (!b)
+        if (!chosen)
         {
-            b = true;
+            chosen = true;
             manan.sfx.PlayOneShot(herhimsfx);
             manan.her = "her";
             fadedown.TransitionTo(0.6f);
@@ -119,9 +119,9 @@ public class title : MonoBehaviour
     }
     public void Him()
     {
-        if (!b)
+        if (!chosen)
         {
-            b = true;
+            chosen = true;
             manan.sfx.PlayOneShot(herhimsfx);
             manan.her = "him";
             fadedown.TransitionTo(0.6f);
@@ -143,13 +143,13 @@ public class title : MonoBehaviour
     /// </summary>
     IEnumerator Iwoke(string what)
     {
-        WaitForSeconds hm = new WaitForSeconds(0.02f);
+        WaitForSeconds wait = new WaitForSeconds(0.02f);
         yield return null;
         LeanTween.value(0, 1, 0.2f).setEaseInCubic().setOnUpdate((float val) => { text.faceColor = new Color(1, 1, 1, val); });
         for (int i = 1; i <= what.Length; i++)
         {
             text.text = what.Substring(0, i);
-            yield return hm;
+            yield return wait;
         }
         DontDoAnything = false;
     }
