@@ -74,7 +74,6 @@ public class mananager : MonoBehaviour
         WaitForSeconds wait = new WaitForSeconds(0.1f);
         postProfile.bloom.enabled = true;
         postProfile.colorGrading.enabled = true;
-        bool x = true;
         var time = 5f;
         yield return null;
         BloomModel.Settings b = postProfile.bloom.settings;
@@ -96,7 +95,7 @@ public class mananager : MonoBehaviour
         }
 
         // Never ends on its own; it runs until some scene calls StopCoroutine(current).
-        while (x)
+        while (true)
         {
             for (float i = 0; i < time; i += 0.1f)
             {
@@ -132,11 +131,10 @@ public class mananager : MonoBehaviour
         // Colour grading is switched off so tint left over from the city or friend loops does not
         // carry into the bedroom.
         postProfile.colorGrading.enabled = false;
-        bool x = true;
         var time = 1f;
         yield return null;
         BloomModel.Settings b = postProfile.bloom.settings;
-        while (x)
+        while (true)
         {
             for (float i = 0; i < time; i += Time.deltaTime)
             {
@@ -165,7 +163,6 @@ public class mananager : MonoBehaviour
         WaitForSeconds wait = new WaitForSeconds(0.1f);
         postProfile.bloom.enabled = false;
         postProfile.colorGrading.enabled = true;
-        bool x = true;
         var time = 2f;
         yield return null;
         // Keeps whatever hueShift the profile already holds until the loop below starts driving it
@@ -180,7 +177,7 @@ public class mananager : MonoBehaviour
             yield return wait;
         }
 
-        while (x)
+        while (true)
         {
             for (float i = 0; i < time; i += 0.1f)
             {
@@ -250,11 +247,10 @@ public class mananager : MonoBehaviour
         WaitForSeconds wait = new WaitForSeconds(0.1f);
         postProfile.bloom.enabled = true;
         postProfile.colorGrading.enabled = false;
-        bool x = true;
         var time = 1f;
         yield return null;
         BloomModel.Settings b = postProfile.bloom.settings;
-        while (x)
+        while (true)
         {
             for (float i = 0; i < time; i += 0.1f)
             {
